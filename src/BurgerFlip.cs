@@ -81,6 +81,7 @@ public class BurgerFlip : MonoBehaviour, IMinigame
                 // set a station.
                 if (targetStation != null)
                 {
+                    targetStation.OnMiniGameFinish(CookState.Coocked);
                     Destroy(gameObject);
                 }
 

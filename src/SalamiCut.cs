@@ -1,11 +1,12 @@
 using Assets.Scripts.Enums;
+using Assets.Scripts.Enums.MiniGame;
 using Assets.Scripts.Enums.StateMachines;
 using Assets.Scripts.Interfaces;
 using UnityEngine;
 /// <summary>
 /// Counts downward swipes; the twelfth cut reaches completion.
 /// </summary>
-public class SalamiCut : MonoBehaviour
+public class SalamiCut : MonoBehaviour, IMinigame
 {
     public IStation targetStation;
     [SerializeField] Vector2 mouseDown;
@@ -34,7 +35,7 @@ public class SalamiCut : MonoBehaviour
             salamiCount++;
             Debug.Log("Salami count is now " + salamiCount);
 
-            // The count is never reset, so every cut from the twelfth on calls completion again.
+            // The count is never reset; completion reports to the station and removes the minigame.
             if (salamiCount >= 12)
             {
                 SalamiCutMicroGameComplete();
@@ -45,6 +46,8 @@ public class SalamiCut : MonoBehaviour
 
     void SalamiCutMicroGameComplete()
     {
+        targetStation.OnMiniGameFinish(CookState.Coocked);
+        Destroy(gameObject);
     }
 
     public void OnMiniGameStart(IStation _targetStation)
