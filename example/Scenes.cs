@@ -119,7 +119,7 @@ public static class Scenes
         hud.MainMenuHud = Obj("MainMenu", h);
         Txt("Title", hud.MainMenuHud.transform, "Kitchen");
         hud.creditsPanel = Txt("Credits", h, "Made by the kitchen crew").gameObject;
-        hud.HighScorePanel = Obj("HighScores", h);
+        hud.HighScorePanel = Obj("HighScores", hud.MainMenuHud.transform);
         hud.ScoresPanelChilds = new List<ScoreMenu>();
         for (int i = 1; i <= 3; i++)
             hud.ScoresPanelChilds.Add(new ScoreMenu

@@ -29,7 +29,7 @@ public class RulesTests : Play
         Assert.Null(Recipie.FindRecipie(new List<FoodPiece> { Piece(MeatBurger), Piece(MeatBurger) }));
 
         FoodPiece bun = Piece(BurgerBun, 0), meat = Piece(MeatBurger, 2), extra = Piece(MeatBurger, 4), cheese = Piece(Kaas, 6);
-        var board = new List<FoodPiece> { null, bun, meat, null, extra, cheese };
+        var board = new List<FoodPiece> { bun, null, null, meat, extra, cheese };
         var recipe = Recipie.FindRecipie(board);
         Assert.Equal("Burger", recipe.receptNaam);
         Assert.Equal(4, board.Count);
