@@ -56,15 +56,18 @@ public class Game
                     Engine.Axis("Mouse Y", Number(w[2]));
                     Frame();
                     break;
-                case "send":
+                case "send" when Find(w[1]) is GameObject receiver:
                     string arg = w.Length > 3 ? w[3] : null;
-                    Find(w[1])?.SendMessage(w[2], bool.TryParse(arg, out var b) ? b
+                    receiver.SendMessage(w[2], bool.TryParse(arg, out var b) ? b
                         : float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : (object)arg);
                     Frame();
                     break;
-                case "set":
-                    Set(Find(w[1]), w.Length > 2 ? w[2] : "");
+                case "set" when Find(w[1]) is GameObject control:
+                    Set(control, w.Length > 2 ? w[2] : "");
                     Frame();
+                    break;
+                case "send":
+                case "set":
                     break;
                 case "show":
                     Show();
@@ -96,7 +99,6 @@ public class Game
     /// <summary>What typing in a field or moving a slider, toggle or dropdown does.</summary>
     static void Set(GameObject g, string value)
     {
-        if (g == null) return;
         if (g.GetComponent<InputField>() is InputField field) field.text = value;
         if (g.GetComponent<Slider>() is Slider slider) slider.value = Number(value);
         if (g.GetComponent<Toggle>() is Toggle toggle) toggle.isOn = bool.Parse(value);

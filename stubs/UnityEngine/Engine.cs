@@ -106,7 +106,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent => up;
-        public int childCount => kids.Count;
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
 
         public Vector3 position

@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Escape, Return, Mouse0, Mouse1, Mouse2 }
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum KeyCode { None, Space, Escape, Mouse0, Mouse1 }
+    public enum CursorLockMode { None, Locked }
 
     public static class Input
     {

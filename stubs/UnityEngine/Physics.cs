@@ -6,8 +6,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum ForceMode { Force, Impulse }
+    public enum RigidbodyInterpolation { None, Interpolate }
     public enum CollisionDetectionMode { Discrete, Continuous }
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
@@ -37,7 +37,6 @@ namespace UnityEngine
     {
         public float distance;
         public Collider collider;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
