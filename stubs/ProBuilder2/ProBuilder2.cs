@@ -1,5 +1,5 @@
 // Replacement for ProBuilder's ProBuilder2.Common: the shapes, faces and vertex colours that the
-// game's scripts call. There is no renderer, so handing the mesh over does nothing.
+// game's scripts call. There is no renderer, so materials and handing the mesh over do nothing.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -10,7 +10,7 @@ namespace ProBuilder2.Common
 
     public static class pb_Constant
     {
-        public static Material DefaultMaterial = new Material { name = "Default" };
+        public static Material DefaultMaterial = new Material();
     }
 
     public class pb_IntArray
@@ -22,7 +22,6 @@ namespace ProBuilder2.Common
     public class pb_Face
     {
         public int[] distinctIndices;
-        public Material material;
         public pb_Face(int first) => distinctIndices = new[] { first, first + 1, first + 2, first + 3 };
     }
 
@@ -44,17 +43,13 @@ namespace ProBuilder2.Common
                 .Select(g => new pb_IntArray { array = g.ToArray() }).ToArray();
         }
 
-        public void SetFaceMaterial(pb_Face[] faces, Material material)
-        {
-            foreach (var f in faces) f.material = material;
-        }
-
         public void SetFaceColor(pb_Face face, Color color)
         {
             foreach (var i in face.distinctIndices) colors[i] = color;
         }
 
         public void SetColors(Color[] newColors) => colors = newColors;
+        public void SetFaceMaterial(pb_Face[] faces, Material material) { }
         public void ToMesh() { }
         public void Refresh() { }
         public void RefreshColors() { }
