@@ -37,15 +37,15 @@ public class BurgerFlip3D : MonoBehaviour, IMinigame
 
             if (Input.GetKeyDown(KeyCode.Mouse0))
             {
-                mouseDown = Input.mousePosition;
+                mouseDown = mouseUp = Input.mousePosition;
             }
             if (Input.GetKeyUp(KeyCode.Mouse0))
             {
                 mouseUp = Input.mousePosition;
             }
 
-            // Both positions keep their last values and are compared every frame; they start
-            // equal, so nothing triggers before the first leftward drag.
+            // Both positions keep their last values and are compared every frame; a press sets
+            // both, so only a release left of the press triggers.
             if (mouseUp[0] < mouseDown[0])
             {
                 
@@ -154,11 +154,11 @@ public class BurgerFlip3D : MonoBehaviour, IMinigame
         burger = _targetStation.GetItem();
         burgerBody = burger != null ? burger.GetComponent<Rigidbody>() : null;
 
-        // With no item on the station the minigame removes itself; Update already returns early
-        // while burger is null.
+        // With no item on the station the minigame removes itself and the state stays as it was.
         if (burger == null)
         {
             Destroy(gameObject);
+            return;
         }
 
         GameManager.SwitchState(GameStates.miniGame);

@@ -21,7 +21,7 @@ public class DinnerPlate : MonoBehaviour, IStation {
     void OnTriggerExit(Collider other)
     {
         FoodPiece foodPiece = other.gameObject.GetComponent<FoodPiece>();
-        if (foodPiece != null && foodPiece.CurrenKookingStation != null)
+        if (foodPiece != null && foodPiece.CurrenKookingStation == (IStation)this)
         {
             foodPiece.CurrenKookingStation.RemoveItem(foodPiece);
         }

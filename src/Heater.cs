@@ -17,7 +17,7 @@ public class Heater : MonoBehaviour, IStation {
     }
     void OnTriggerExit(Collider other) {
         FoodPiece foodPiece = other.gameObject.GetComponent<FoodPiece>();
-        if(foodPiece != null && foodPiece.CurrenKookingStation != null) {
+        if(foodPiece != null && foodPiece.CurrenKookingStation == (IStation)this) {
             foodPiece.CurrenKookingStation.RemoveItem(foodPiece);
         }
     }
@@ -26,13 +26,14 @@ public class Heater : MonoBehaviour, IStation {
     }
 
     /// <summary>
-    /// The found recipe is overwritten on every entry, even while a minigame runs, so the finish
-    /// step may use the latest piece's recipe.
+    /// The found recipe is kept with its piece, so a piece entering while a minigame runs does not
+    /// change what the finish step makes.
     /// </summary>
     public void AddItem(FoodPiece item) {
-        foundHeatingRecipie = HeatableRecipie.FindRecipie(item);
+        HeatableRecipie recipie = HeatableRecipie.FindRecipie(item);
         // Only one minigame at a time; the stored piece is not replaced while one is active.
-        if(foundHeatingRecipie != null && !ActiveMiniGame) {
+        if(recipie != null && !ActiveMiniGame) {
+            foundHeatingRecipie = recipie;
             minigameFoodPiece = item;
             ActiveMiniGame = true;
             foundHeatingRecipie.OnStartminiGame(item.gameObject, this);

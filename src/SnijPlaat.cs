@@ -23,8 +23,7 @@ public class SnijPlaat : MonoBehaviour, IStation {
     void OnTriggerExit(Collider other) {
         FoodPiece foodPiece = other.gameObject.GetComponent<FoodPiece>();
         if(foodPiece != null) {
-            // Assumes the piece still has a station; a null one here would throw.
-            foodPiece.CurrenKookingStation.RemoveItem(foodPiece);
+            RemoveItem(foodPiece);
         }
     }
     

@@ -120,7 +120,7 @@ public class KitchenTests : Play
     public void HeaterFlipsInTheWindowAndBurnsOrLeavesRawOutsideIt()
     {
         PlayRound();
-        Run("look 18 0", "key Mouse0", "look 18 0", "key Mouse0", "wait 0.5");
+        Run("look 18 0", "key Mouse0", "look 18 0", "key Mouse0", "wait 0.5", "mouse 500 500", "key Mouse0");
         Assert.Equal(GameStates.miniGame, State);
         Run(Swipe(-200, 0));
         Run("wait 0.1");
@@ -135,11 +135,12 @@ public class KitchenTests : Play
         Assert.True(Shown("BurnedBurger(Clone)"));
         Assert.False(Shown("RawBurger(Clone)"));
 
-        Run("look -18 0", "key Mouse0", "look 18 0", "key Mouse0", "wait 1.5");
+        // A bun dropped from above lands while this burger's minigame runs.
+        Run("look -27 0", "key Mouse0", "look 27 3", "key Mouse0", "look -18 -3", "key Mouse0", "look 18 0", "key Mouse0", "wait 1.5");
         Run(Swipe(-200, 0));
         Run("wait 1");
         Assert.Equal(GameStates.Play, State);
-        Assert.True(Shown("MeatBurger(Clone)"));
+        Assert.True(Shown("MeatBurger(Clone)") && Shown("BurgerBun(Clone)"));
     }
 
     [Fact]
