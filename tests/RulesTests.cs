@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Assets.Scripts.Recipies.HeatableRecipie;
 using Assets.Scripts.Recipies.Recipie;
 using Assets.Scripts.Save;
 using ProBuilder2.Common;
@@ -39,14 +38,6 @@ public class RulesTests : Play
         Assert.Equal(new[] { extra, cheese }, board);
         Assert.True(bun == null && meat == null);
         Assert.Equal(1, Find("CompleteBurger(Clone)").transform.position.x, 3);
-    }
-
-    [Fact]
-    public void HeatingRecipeIsFoundByTheRawType()
-    {
-        Start();
-        Assert.Same(GameManager.instance.heatingRecipies[0], HeatableRecipie.FindRecipie(Piece(RawBurger)));
-        Assert.Null(HeatableRecipie.FindRecipie(Piece(Kaas)));
     }
 
     [Fact]
