@@ -12,18 +12,18 @@ public class FoodPiece : MonoBehaviour, IInteractable
     
     private Rigidbody rb;
     private BoxCollider bc;
-    private Bounds test;
+    private Bounds colliderBounds;
     private float[] objectOffset;
 
     void Awake()
     {
         rb = GetComponent<Rigidbody>();
         bc = GetComponent<BoxCollider>();
-        test = bc.bounds;
+        colliderBounds = bc.bounds;
         // Pieces are forced onto this layer whatever the prefab sets.
         gameObject.layer = 8;
         // Holds the minimum and maximum carry distance in front of the camera.
-        objectOffset = new float[2] { 0.15f, 1f };
+        objectOffset = new float[2] { GameManager.minItemDistnance, GameManager.maxItemDistnance };
     }
 
     void Update()
@@ -70,7 +70,7 @@ public class FoodPiece : MonoBehaviour, IInteractable
     public void UpdateObjectOffset(float newPosistion)
     {
         // Example: 0.8 with extents.z 0.1 gives 0.7; 2 clamps to 1.
-        transform.localPosition = new Vector3(0, 0, Mathf.Clamp(newPosistion - test.extents.z, objectOffset[0], objectOffset[1]));
+        transform.localPosition = new Vector3(0, 0, Mathf.Clamp(newPosistion - colliderBounds.extents.z, objectOffset[0], objectOffset[1]));
     }
 
     public void OnItemRightMouseButton(PlayerController owningPlayer)
