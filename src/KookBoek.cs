@@ -38,10 +38,10 @@ public class KookBoek : MonoBehaviour {
         GameManager.SwitchState(GameStates.Play);
     }
     void UpdatePage() {
-        Recipie nogEenKeer = GameManager.instance.kookBoekRecipies[bladzijde];
-        Name1.text = nogEenKeer.receptNaam;
+        Recipie recipie = GameManager.instance.kookBoekRecipies[bladzijde];
+        Name1.text = recipie.receptNaam;
         // Only the first two ingredients are shown; a recipe with fewer than two throws here.
-        Name2.text = nogEenKeer.benodigdeIngredienten[0].ToString();
-        Name3.text = nogEenKeer.benodigdeIngredienten[1].ToString();
+        Name2.text = recipie.benodigdeIngredienten[0].ToString();
+        Name3.text = recipie.benodigdeIngredienten[1].ToString();
     }
 }
