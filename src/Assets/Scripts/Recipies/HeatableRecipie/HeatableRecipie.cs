@@ -22,7 +22,6 @@ namespace Assets.Scripts.Recipies.HeatableRecipie {
         public void OnMiniGameFailed() {
             if(FailedPrefab != null) {
                 //failed with a prefab
-                Transform originalTraget = target.transform;
                 // Spawned as a child so localPosition zero puts it exactly on the target, then
                 // unparented so it survives the target's destruction.
                 GameObject failedResultItem = GameObject.Instantiate(FailedPrefab, target.transform);
@@ -56,7 +55,6 @@ namespace Assets.Scripts.Recipies.HeatableRecipie {
         //called when the minigame =has succesfully passed
         public void OnMiniGameSucces() {
             // Same spawn-then-unparent order as the failed case; succesPrefab is assumed set.
-            Transform originalTraget = target.transform;
             GameObject succesResultItem = GameObject.Instantiate(succesPrefab, target.transform);
             succesResultItem.transform.localPosition = Vector3.zero;
             succesResultItem.transform.SetParent(null);
