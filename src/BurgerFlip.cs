@@ -101,12 +101,11 @@ public class BurgerFlip : MonoBehaviour, IMinigame
     }
 
     /// <summary>
-    /// The first argument is the press and the second the release; mouse y grows upward, so only a
-    /// swipe ending higher flips.
+    /// Mouse y grows upward, so only a swipe ending higher flips.
     /// </summary>
-    void FlipBurger(Vector2 up, Vector2 down)
+    void FlipBurger(Vector2 MousePositionDown, Vector2 MousePositionUp)
     {
-        if (up.y < down.y)
+        if (MousePositionDown.y < MousePositionUp.y)
         {
             burgerImage.transform.rotation = Quaternion.Euler(180, 0, 0);
             Debug.Log("flipped burger complete !");
