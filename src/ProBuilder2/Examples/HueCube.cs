@@ -27,7 +27,7 @@ namespace ProBuilder2.Examples
             // Hues run from 0 up to just under 360 degrees, so no two groups share one. With 8
             // groups they are 0, 45, 90 and so on up to 315.
             for (int x = 0; x < total; x++)
-                hues[x] = HSVtoRGB((float)x / (float)total * 360f, 1f, 1f);
+                hues[x] = HSVtoRGB((float)x / total * 360f, 1f, 1f);
 
             // resulting color buffer
             Color[] color_buffer = pb.colors;
