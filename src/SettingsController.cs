@@ -40,8 +40,7 @@ public class SettingsController : MonoBehaviour
             d_quality.AddOptions(new List<string>() { _name });
         }
 
-        int x = QualitySettings.GetQualityLevel();
-        d_quality_text.text = QualitySettings.names[x];
+        d_quality_text.text = QualitySettings.names[QualitySettings.GetQualityLevel()];
 
         d_quality.value = QualitySettings.GetQualityLevel();
         for (int i = 0; i < Screen.resolutions.Length; i++)
